@@ -70,12 +70,19 @@ namespace Record
         {
 
             base.OnKeyPress(e);
+            FilterKeyPress(e, this.Text, isnumeric, _allupper, _allowDecimal, _allowNegitive, _allowSpace, _decimalLength);
+        }
 
+        /// <summary>
+        /// The key rules of this box, shared with TextBoxControl.MyTextBox.
+        /// </summary>
+        internal static void FilterKeyPress(KeyPressEventArgs e, string text, bool isnumeric, bool allupper, bool allowDecimal, bool allowNegitive, bool allowSpace, int decimalLength)
+        {
             // Uppercasing applies only to non-numeric boxes; in numeric mode allupper has no
             // effect.
             if (!isnumeric)
             {
-                if (_allupper)
+                if (allupper)
                     e.KeyChar = Char.ToUpper(e.KeyChar);
             }
             else
@@ -90,16 +97,16 @@ namespace Record
                 if (Char.IsDigit(e.KeyChar))
                 {
                     // Digits are OK
-                    if (_allowDecimal)
+                    if (allowDecimal)
                     {
-                        if (this.Text.Contains(decimalSeparator))
+                        if (text.Contains(decimalSeparator))
                         {
                             // Blocks a further digit once the text after the first separator
                             // already holds decimalLength characters, e.g. "12.34" with length 2.
                             // It checks the whole text, not the caret, so a digit typed before the
                             // separator is refused too, and spaces or a minus after the separator
                             // count toward the length.
-                            if (this.Text.Substring(this.Text.IndexOf(decimalSeparator) + decimalSeparator.Length).Length == _decimalLength)
+                            if (text.Substring(text.IndexOf(decimalSeparator) + decimalSeparator.Length).Length == decimalLength)
                             {
                                 e.Handled = true;
                                 Console.Beep();
@@ -108,13 +115,13 @@ namespace Record
                     }
 
                 }
-                else if (_allowDecimal && keyInput.Equals(decimalSeparator))
+                else if (allowDecimal && keyInput.Equals(decimalSeparator))
                 {
                     // Decimal separator is OK
-                    if (this.Text.Contains(decimalSeparator))
+                    if (text.Contains(decimalSeparator))
                         e.Handled = true;
                 }
-                else if (_allowNegitive && keyInput.Equals(negitiveSeparator))
+                else if (allowNegitive && keyInput.Equals(negitiveSeparator))
                 {
                     // Negative sign is OK
                 }
@@ -122,7 +129,7 @@ namespace Record
                 {
                     // Backspace key is OK
                 }
-                else if (_allowSpace && e.KeyChar == ' ')
+                else if (allowSpace && e.KeyChar == ' ')
                 {
                     //space
                 }

@@ -450,8 +450,8 @@ namespace Record
             this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
             this.cmbSearchCriteria2 = new System.Windows.Forms.ComboBox();
             this.cmbSearchCriteria1 = new System.Windows.Forms.ComboBox();
-            this.btnExit = new Record.MyButton();
-            this.btnSearch = new Record.MyButton();
+            this.btnExit = new MyButton();
+            this.btnSearch = new MyButton();
             this.cmbAndOr = new System.Windows.Forms.ComboBox();
             this.cmbSearchField2 = new System.Windows.Forms.ComboBox();
             this.cmbSearchField1 = new System.Windows.Forms.ComboBox();
