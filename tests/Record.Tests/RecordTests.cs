@@ -14,6 +14,7 @@ namespace Record.Tests
     public class RecordTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string music = Path.Combine(Application.StartupPath, "music.mp3");
         private global::Record.Record form;
 
         /// <summary>
@@ -31,6 +32,7 @@ namespace Record.Tests
         public RecordTests()
         {
             Directory.CreateDirectory(this.folder);
+            File.Delete(this.music);
         }
 
         public void Dispose()
@@ -38,6 +40,7 @@ namespace Record.Tests
             if (this.form != null && !this.form.IsDisposed)
                 this.form.Dispose();
             Directory.Delete(this.folder, true);
+            File.Delete(this.music);
         }
 
         private global::Record.Record Open()
@@ -88,6 +91,15 @@ namespace Record.Tests
             }
         }
 
+        private void AssertShows(string volume, string bitRate, string fileName, string device, string line)
+        {
+            Assert.Equal(volume, Control<TextBox>("Volume").Text);
+            Assert.Equal(bitRate, Control<TextBox>("BitRate").Text);
+            Assert.Equal(fileName, Control<TextBox>("FileName").Text);
+            Assert.Equal(device, Control<ComboBox>("Devices").SelectedItem);
+            Assert.Equal(line, Control<ComboBox>("Lines").SelectedItem);
+        }
+
         private static object Call(string name, object target, params object[] args)
         {
             return typeof(global::Record.Record).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).Invoke(target, args);
@@ -104,11 +116,7 @@ namespace Record.Tests
             settings.Line = "Line In";
             Open();
             Assert.Equal(new object[] { "Stand-in Sound Card", "USB Audio Device" }, Control<ComboBox>("Devices").Items.Cast<object>());
-            Assert.Equal("9", Control<TextBox>("Volume").Text);
-            Assert.Equal("64", Control<TextBox>("BitRate").Text);
-            Assert.Equal("song.mp3", Control<TextBox>("FileName").Text);
-            Assert.Equal("USB Audio Device", Control<ComboBox>("Devices").SelectedItem);
-            Assert.Equal("Line In", Control<ComboBox>("Lines").SelectedItem);
+            AssertShows("9", "64", "song.mp3", "USB Audio Device", "Line In");
         }
 
         [Fact]
@@ -130,7 +138,7 @@ namespace Record.Tests
             Control<TextBox>("FileName").Text = file;
             RecordFor(1000);
             Assert.True(new FileInfo(file).Length > 0);
-            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "music.mp3")));
+            Assert.False(File.Exists(this.music));
         }
 
         [Fact]
@@ -147,11 +155,9 @@ namespace Record.Tests
             Assert.Single(saved);
             Assert.Matches(@"take_auto_named_\d{4}(_\d\d){5}_\d{3}\.mp3$", saved[0]);
 
-            var music = Path.Combine(Application.StartupPath, "music.mp3");
             Control<TextBox>("FileName").Text = "";
             RecordFor(500);
-            Assert.True(File.Exists(music));
-            File.Delete(music);
+            Assert.True(File.Exists(this.music));
         }
 
         [Fact]
@@ -182,11 +188,7 @@ namespace Record.Tests
             this.form.Close();
             Properties.Settings.Default.Reload();
             Open();
-            Assert.Equal("20", Control<TextBox>("Volume").Text);
-            Assert.Equal("192", Control<TextBox>("BitRate").Text);
-            Assert.Equal("last.mp3", Control<TextBox>("FileName").Text);
-            Assert.Equal("Stand-in Sound Card", Control<ComboBox>("Devices").SelectedItem);
-            Assert.Equal("Stereo Mix", Control<ComboBox>("Lines").SelectedItem);
+            AssertShows("20", "192", "last.mp3", "Stand-in Sound Card", "Stereo Mix");
         }
 
         [Theory]
