@@ -43,12 +43,11 @@ namespace Record.Tests
             File.Delete(this.music);
         }
 
-        private global::Record.Record Open()
+        private void Open()
         {
             this.form = new global::Record.Record();
             this.form.Show();
             Application.DoEvents();
-            return this.form;
         }
 
         private T Control<T>(string name) where T : Control
@@ -84,11 +83,7 @@ namespace Record.Tests
         private static void Pump(int milliseconds)
         {
             var end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            WaitFor(() => DateTime.Now >= end, 10);
         }
 
         private void AssertShows(string volume, string bitRate, string fileName, string device, string line)
