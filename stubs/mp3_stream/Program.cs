@@ -101,18 +101,19 @@ namespace mp3_stream
         private static byte[] EncodeSilence(int bitRate, int sampleRate, int frames)
         {
             var stream = new MemoryStream();
-            var bytesPerFrame = 144000 * bitRate;
+            var frameBytesTimesRate = 144000 * bitRate;
+            var rates = ((Array.IndexOf(BitRates, bitRate) + 1) << 4) | (Array.IndexOf(SampleRates, sampleRate) << 2);
             var remainder = 0;
             for (var i = 0; i < frames; i++)
             {
-                remainder += bytesPerFrame % sampleRate;
+                remainder += frameBytesTimesRate % sampleRate;
                 var padding = remainder >= sampleRate ? 1 : 0;
                 remainder -= padding * sampleRate;
-                var frame = new byte[bytesPerFrame / sampleRate + padding];
+                var frame = new byte[frameBytesTimesRate / sampleRate + padding];
                 frame[0] = 0xFF;
                 // MPEG-1, Layer III, no CRC.
                 frame[1] = 0xFB;
-                frame[2] = (byte)(((Array.IndexOf(BitRates, bitRate) + 1) << 4) | (Array.IndexOf(SampleRates, sampleRate) << 2) | (padding << 1));
+                frame[2] = (byte)(rates | (padding << 1));
                 // Single channel.
                 frame[3] = 0xC0;
                 stream.Write(frame, 0, frame.Length);
