@@ -217,7 +217,8 @@ namespace Record
                       + " - " + crAmt.ToString()
                       + " where custId = " + CustCode + "";
 
-            ExecuteCommand(s);
+            if (ret > 0)
+                ExecuteCommand(s);
 
 
             return ret;
@@ -228,6 +229,10 @@ namespace Record
             int ret = 0;
             string str = "Select cust_code,Sum(dr_amt) as dr_amt, sum(cr_amt) as cr_amt from acc_transaction where Ref_No =" + RefNo + " and dt ='" + EscapeSql(dt) + "' and Book_Type ='" + EscapeSql(BookType) + "' group by cust_code";
             DataTable dt1 = GetData(str);
+            // GetData gives an empty table when the query fails, so nothing is deleted whose
+            // balances could not be read back.
+            if (dt1.Rows.Count == 0)
+                return ret;
 
             string sqlString = "Delete from  Acc_Transaction where Ref_No =" + RefNo + " and dt ='" + EscapeSql(dt) + "' and Book_Type ='" + EscapeSql(BookType) + "'";
             ret = ExecuteCommand(sqlString);
@@ -507,7 +512,8 @@ namespace Record
                 try
                 {
                     myOleDbCommand = new System.Data.OleDb.OleDbCommand();
-                    conSql.Open();
+                    if (conOleDb.State != System.Data.ConnectionState.Open)
+                        conOleDb.Open();
 
                     sqlString = "Select " + DisplayMember + " , " + ValueMember + " From " + TableName + " order by " + ValueMember;
 
@@ -532,7 +538,7 @@ namespace Record
                 {
                     cb.Visible = false;
                     cb.Items.Clear();
-                    conSql.Close();
+                    conOleDb.Close();
                 }
                 finally
                 {
@@ -544,7 +550,8 @@ namespace Record
                 try
                 {
                     myCommand = new System.Data.SqlClient.SqlCommand();
-                    conSql.Open();
+                    if (conSql.State != System.Data.ConnectionState.Open)
+                        conSql.Open();
 
                     sqlString = "Select " + DisplayMember + " , " + ValueMember + " From " + TableName + " order by " + ValueMember;
 
@@ -590,6 +597,9 @@ namespace Record
 
 
             result = ExecuteScalar(sqlString);
+            // -1 means the count failed and ExecuteScalar has shown why; the entry is not taken as new.
+            if (result < 0)
+                return true;
             if (result > 0)
             {
                 MessageBox.Show("An entry already exists.", "Entry Exists", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -689,7 +699,7 @@ namespace Record
             {
                 foreach (Char ch in Value)
                 {
-                    if ((ch < '0' || ch > '9') && ch != '.' && ch != '-') { return 0; }
+                    if ((ch < '0' || ch > '9') && ch != '-') { return 0; }
                 }
                 return Convert.ToInt32(Value);
             }
@@ -916,10 +926,11 @@ namespace Record
                         case "System.Int32":
                         case "System.Int64":
                         case "System.Decimal":
+                        case "System.Double":
                             fieldName = fieldVal;
                             break;
 
-                        case "System.String":
+                        default:
                             fieldName = "'" + EscapeSql(fieldVal) + "'";
                             break;
                     }
@@ -1036,7 +1047,8 @@ namespace Record
                 }
             }
             dt = GetData(strSear);
-            cb.SelectedIndex = 0;
+            if (cb.Items.Count > 0)
+                cb.SelectedIndex = 0;
 
             if (cb.DropDownStyle == ComboBoxStyle.DropDown)
             {

@@ -139,9 +139,9 @@ namespace Record
                     // as text. Outside numeric mode Enter is not intercepted.
                     SendKeys.Send("{TAB}");
                 }
-                else
+                else if (!Char.IsControl(e.KeyChar))
                 {
-                    // Swallow this invalid key
+                    // Swallow this invalid key; control keys such as copy and paste pass
                     e.Handled = true;
                 }
             }

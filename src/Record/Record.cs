@@ -105,10 +105,13 @@ namespace Record
         private static IEnumerable<string> ReadResponseLines(Process process)
         {
             // ReadLine returns null at end of stream, ending the sequence; the read is lazy and
-            // happens only when the caller enumerates.
-            for (string line; (line = process.StandardOutput.ReadLine()) != null; )
+            // happens only when the caller enumerates, and the process is released at its end.
+            using (process)
             {
-                yield return line;
+                for (string line; (line = process.StandardOutput.ReadLine()) != null; )
+                {
+                    yield return line;
+                }
             }
         }
 
@@ -196,6 +199,9 @@ namespace Record
 
         private void StopRecording()
         {
+            // The encoder may have exited on its own before a timed recording's end, so the timer
+            // must not go on to send it quit!.
+            this.Timer.Stop();
             // Exit already signalled, so this returns at once; Close releases the handle before
             // the output file is moved.
             this.RecordingProcess.WaitForExit();
@@ -227,8 +233,8 @@ namespace Record
             // afterwards.
             var temp = string.Format("{0}\\music.mp3", Application.StartupPath);
             // With no target name the recording stays at the temporary path and is overwritten by
-            // the next one.
-            if (this.FileName.Text == string.Empty) return;
+            // the next one; an encoder that exited without recording leaves nothing to move.
+            if (this.FileName.Text == string.Empty || !File.Exists(temp)) return;
 
             var file = this.FileName.Text;
             if (File.Exists(this.FileName.Text))
@@ -298,14 +304,16 @@ namespace Record
 
         private void Browse_Click(object sender, EventArgs e)
         {
-            var resultDialog = new SaveFileDialog();
-            resultDialog.Filter = "mp3 files|*.mp3";
-            resultDialog.Title = "Save File As";
-            resultDialog.DefaultExt = "mp3";
-            resultDialog.OverwritePrompt = false;
-            if (resultDialog.ShowDialog() == DialogResult.OK)
+            using (var resultDialog = new SaveFileDialog())
             {
-                this.FileName.Text = resultDialog.FileName;
+                resultDialog.Filter = "mp3 files|*.mp3";
+                resultDialog.Title = "Save File As";
+                resultDialog.DefaultExt = "mp3";
+                resultDialog.OverwritePrompt = false;
+                if (resultDialog.ShowDialog() == DialogResult.OK)
+                {
+                    this.FileName.Text = resultDialog.FileName;
+                }
             }
         }
 
@@ -318,6 +326,12 @@ namespace Record
 
         private void Record_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A recording still running is stopped, so the encoder does not outlive the window.
+            if (this.StopRecordingButton.Enabled)
+            {
+                this.OnStopRecording();
+            }
+
             this.SaveCurrentConfiguration();
         }
     }

@@ -626,11 +626,12 @@ namespace Record
                                             case "PICKEDUP":
                                             case "TALKING":
                                                 {
-                                                    // If no RINGING came before the pickup, the call was
-                                                    // dialled from this line and is typed as outgoing.
-                                                    // Otherwise the caller and callee numbers are
-                                                    // fetched now that the call is connected.
-                                                    if (dtStatus.Rows[i]["callType"].ToString() == "")
+                                                    // In analog mode, if no RINGING came before the
+                                                    // pickup, the call was dialled from this line and is
+                                                    // typed as outgoing. Otherwise, and always in spy
+                                                    // mode, the caller and callee numbers are fetched
+                                                    // now that the call is connected.
+                                                    if (dtStatus.Rows[i]["callType"].ToString() == "" && !bPRILogger)
                                                     {
                                                         dtStatus.Rows[i]["callType"] = "O";
                                                     }
@@ -639,6 +640,10 @@ namespace Record
                                                         if (!bPRILogger)
                                                         {
                                                             shpa3api.SsmApi.SsmGetCallerId(ch, path);
+                                                            // The analog board gives no callee here, so the
+                                                            // number from the ring count or the dialled
+                                                            // digits is kept.
+                                                            id.Append(dtStatus.Rows[i]["calledId"]);
                                                         }
                                                         else
                                                         {

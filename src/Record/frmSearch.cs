@@ -404,18 +404,19 @@ namespace Record
             {
                 return;
             }
+            // The grid shows dtTemp's default view, so the row index counts in its sort order.
             // Reloads the owner by key value. N keys go in unquoted and C keys are quoted with
             // single quotes doubled. Any other key type skips the reload, yet DisplayData and
             // Close still run.
             if (this.frm.TableKeyFieldType == "N")
             {
-                frm.GetData("Select TOP 1 * from " + this.frm.TableName + " where " + this.frm.TableKeyFieldName + " =" + dtTemp.Rows[e.RowIndex][frm.TableKeyFieldName].ToString());
+                frm.GetData("Select TOP 1 * from " + this.frm.TableName + " where " + this.frm.TableKeyFieldName + " =" + dtTemp.DefaultView[e.RowIndex][frm.TableKeyFieldName].ToString());
             }
             else
             {
                 if (this.frm.TableKeyFieldType == "C")
                 {
-                    frm.GetData("Select TOP 1 * from " + this.frm.TableName + " where " + this.frm.TableKeyFieldName + " ='" + dtTemp.Rows[e.RowIndex][frm.TableKeyFieldName].ToString().Replace("'", "''") + "'");
+                    frm.GetData("Select TOP 1 * from " + this.frm.TableName + " where " + this.frm.TableKeyFieldName + " ='" + dtTemp.DefaultView[e.RowIndex][frm.TableKeyFieldName].ToString().Replace("'", "''") + "'");
                 }
             }
             frm.DisplayData();
@@ -667,6 +668,7 @@ namespace Record
             this.ClientSize = new System.Drawing.Size(425, 382);
             this.Controls.Add(this.groupBoxResults);
             this.Controls.Add(this.groupBoxSearchCriteria);
+            this.KeyPreview = true;
             this.MinimizeBox = false;
             this.MinimumSize = new System.Drawing.Size(433, 409);
             this.Name = "frmSearch";

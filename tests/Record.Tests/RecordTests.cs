@@ -173,6 +173,33 @@ namespace Record.Tests
         }
 
         [Fact]
+        public void AnEncoderThatExitsDuringATimedRecordingEndsItWithNothingToSave()
+        {
+            Open();
+            SelectLine("Stand-in Sound Card", "Line In");
+            var file = Path.Combine(this.folder, "take.mp3");
+            Control<TextBox>("BitRate").Text = "100";
+            Control<TextBox>("FileName").Text = file;
+            Control<DateTimePicker>("Duration").Value = new DateTime(2010, 1, 30, 0, 0, 1);
+            Control<Button>("StartRecordingButton").PerformClick();
+            WaitFor(() => Control<Button>("StartRecordingButton").Enabled, 5);
+            Pump(2500);
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void ClosingTheWindowDuringARecordingStopsTheEncoder()
+        {
+            Open();
+            SelectLine("Stand-in Sound Card", "Line In");
+            Control<TextBox>("FileName").Text = "";
+            Control<Button>("StartRecordingButton").PerformClick();
+            Pump(500);
+            this.form.Close();
+            WaitFor(() => File.Exists(this.music), 5);
+        }
+
+        [Fact]
         public void ClosingSavesTheSettingsAndTheNextStartRestoresThem()
         {
             Open();
