@@ -180,10 +180,10 @@ namespace Record.Tests
             var file = Path.Combine(this.folder, "take.mp3");
             Control<TextBox>("BitRate").Text = "100";
             Control<TextBox>("FileName").Text = file;
-            Control<DateTimePicker>("Duration").Value = new DateTime(2010, 1, 30, 0, 0, 1);
+            Control<DateTimePicker>("Duration").Value = new DateTime(2010, 1, 30, 0, 0, 2);
             Control<Button>("StartRecordingButton").PerformClick();
             WaitFor(() => Control<Button>("StartRecordingButton").Enabled, 5);
-            Pump(2500);
+            Pump(3000);
             Assert.False(File.Exists(file));
         }
 
