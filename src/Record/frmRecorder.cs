@@ -487,11 +487,11 @@ namespace Record
         {
             int ch;
             int nState;
-            char str;
+            char digit;
             string stChStatus;
             string sqlCmd = "";
-            StringBuilder path = new StringBuilder(80);
-            StringBuilder id = new StringBuilder(80);
+            StringBuilder callerId = new StringBuilder(80);
+            StringBuilder calledId = new StringBuilder(80);
 
             // Only messages above WM_USER are examined. Every message still reaches base.WndProc
             // at the end, so normal window handling is kept.
@@ -500,7 +500,7 @@ namespace Record
             {
                 switch (nMsg)
                 {
-                    #region Message #1
+                    #region E_CHG_ChState, E_CHG_SpyState
                     case E_CHG_ChState:
                     case E_CHG_SpyState:
                         {
@@ -639,11 +639,11 @@ namespace Record
                                                     {
                                                         if (!bPRILogger)
                                                         {
-                                                            shpa3api.SsmApi.SsmGetCallerId(ch, path);
+                                                            shpa3api.SsmApi.SsmGetCallerId(ch, callerId);
                                                             // The analog board gives no callee here, so the
                                                             // number from the ring count or the dialled
                                                             // digits is kept.
-                                                            id.Append(dtStatus.Rows[i]["calledId"]);
+                                                            calledId.Append(dtStatus.Rows[i]["calledId"]);
                                                         }
                                                         else
                                                         {
@@ -657,14 +657,14 @@ namespace Record
                                                             else
                                                                 dtStatus.Rows[i]["callType"] = "I";
 
-                                                            shpa3api.SsmApi.SpyGetCallerId(ch, path);
-                                                            shpa3api.SsmApi.SpyGetCalleeId(ch, id);
+                                                            shpa3api.SsmApi.SpyGetCallerId(ch, callerId);
+                                                            shpa3api.SsmApi.SpyGetCalleeId(ch, calledId);
                                                         }
-                                                        listView1.Items[i].SubItems["callerId"].Text = path.ToString();
-                                                        listView1.Items[i].SubItems["calledId"].Text = id.ToString();
+                                                        listView1.Items[i].SubItems["callerId"].Text = callerId.ToString();
+                                                        listView1.Items[i].SubItems["calledId"].Text = calledId.ToString();
 
-                                                        dtStatus.Rows[i]["callerId"] = path.ToString();
-                                                        dtStatus.Rows[i]["calledId"] = id.ToString();
+                                                        dtStatus.Rows[i]["callerId"] = callerId.ToString();
+                                                        dtStatus.Rows[i]["calledId"] = calledId.ToString();
                                                     }
 
                                                     // Recording is decided again on every PICKEDUP or
@@ -734,7 +734,7 @@ namespace Record
                                                         if (!bPRILogger)
                                                             sCallerID = dtStatus.Rows[i]["phoneNo"].ToString();
                                                         else
-                                                            sCallerID =  path.ToString();
+                                                            sCallerID =  callerId.ToString();
 
                                                         // When ExtenLength is non-zero, the right-most
                                                         // ExtenLength characters of the extension or caller
@@ -747,7 +747,7 @@ namespace Record
                                                         }
 
                                                         if (bPRILogger)
-                                                            fileName.Append("-" + path.ToString() + "-" + id.ToString());
+                                                            fileName.Append("-" + callerId.ToString() + "-" + calledId.ToString());
 
                                                         if (bConnectToSql)
                                                         {
@@ -833,7 +833,7 @@ namespace Record
                                                     }
                                                     if (!bPRILogger)
                                                     {
-                                                        shpa3api.SsmApi.SsmGetCallerId(ch, path);
+                                                        shpa3api.SsmApi.SsmGetCallerId(ch, callerId);
                                                     }
                                                     else
                                                     {
@@ -844,16 +844,16 @@ namespace Record
                                                         else
                                                             dtStatus.Rows[i]["callType"] = "I";
 
-                                                        shpa3api.SsmApi.SpyGetCallerId(ch, path);
-                                                        shpa3api.SsmApi.SpyGetCalleeId(ch, id);
+                                                        shpa3api.SsmApi.SpyGetCallerId(ch, callerId);
+                                                        shpa3api.SsmApi.SpyGetCalleeId(ch, calledId);
                                                     }
-                                                    listView1.Items[i].SubItems["callerId"].Text = path.ToString();
-                                                    listView1.Items[i].SubItems["calledId"].Text = id.ToString();
+                                                    listView1.Items[i].SubItems["callerId"].Text = callerId.ToString();
+                                                    listView1.Items[i].SubItems["calledId"].Text = calledId.ToString();
                                                     // Recording is always off while ringing, and it is
                                                     // decided again at pickup.
                                                     dtStatus.Rows[i]["Record"] = false;
-                                                    dtStatus.Rows[i]["callerId"] = path.ToString();
-                                                    dtStatus.Rows[i]["calledId"] = id.ToString();
+                                                    dtStatus.Rows[i]["callerId"] = callerId.ToString();
+                                                    dtStatus.Rows[i]["calledId"] = calledId.ToString();
 
                                                     listView1.Items[i].ImageKey = "RING";
                                                     break;
@@ -869,27 +869,27 @@ namespace Record
                         break;
                     #endregion
 
-                    #region Message #2
+                    #region E_CHG_RcvDTMF
                     case E_CHG_RcvDTMF:
                         ch = (int)m.WParam;
                         // The low 16 bits hold the digit as a character code, and each digit is
                         // appended to calledId.
-                        str = (char)((int)m.LParam & 0xffff);
+                        digit = (char)((int)m.LParam & 0xffff);
                         if (dtStatus.Rows.Count > 0)
                         {
                             for (int i = 0; i < dtStatus.Rows.Count; i++)
                             {
                                 if (Convert.ToInt32(dtStatus.Rows[i]["channelNo"].ToString()) == ch)
                                 {
-                                    listView1.Items[i].SubItems["calledId"].Text = listView1.Items[i].SubItems["calledId"].Text + ((char)str).ToString();
-                                    dtStatus.Rows[i]["calledId"] += ((char)str).ToString();
+                                    listView1.Items[i].SubItems["calledId"].Text = listView1.Items[i].SubItems["calledId"].Text + digit.ToString();
+                                    dtStatus.Rows[i]["calledId"] += digit.ToString();
                                 }
                             }
                         }
                         break;
                     #endregion 
 
-                    #region Message #3
+                    #region E_CHG_RingCount
                     // Refreshes the caller ID and dialled number on each ring-count event. In spy
                     // mode these calls still use the analog Ssm functions.
                     case E_CHG_RingCount:
@@ -900,14 +900,14 @@ namespace Record
                             {
                                 if (Convert.ToInt32(dtStatus.Rows[i]["channelNo"].ToString()) == ch)
                                 {
-                                    shpa3api.SsmApi.SsmGetCallerId(ch, path);
-                                    shpa3api.SsmApi.SsmGetPhoNumStr(ch, id);
+                                    shpa3api.SsmApi.SsmGetCallerId(ch, callerId);
+                                    shpa3api.SsmApi.SsmGetPhoNumStr(ch, calledId);
                                     
-                                    listView1.Items[i].SubItems["callerId"].Text = path.ToString();
-                                    listView1.Items[i].SubItems["calledId"].Text = id.ToString();
+                                    listView1.Items[i].SubItems["callerId"].Text = callerId.ToString();
+                                    listView1.Items[i].SubItems["calledId"].Text = calledId.ToString();
 
-                                    dtStatus.Rows[i]["callerId"] = path.ToString();
-                                    dtStatus.Rows[i]["calledId"] = id.ToString();
+                                    dtStatus.Rows[i]["callerId"] = callerId.ToString();
+                                    dtStatus.Rows[i]["calledId"] = calledId.ToString();
                                 }
                             }
                         }
