@@ -192,13 +192,13 @@ namespace Record
 
         public string DateToMDY(string dt)
         {
-            string[] font = dt.Split('/');
+            string[] parts = dt.Split('/');
             string test = dt.Replace('/', ' ');
             if (test.Trim() == "")
                 return "";
             else
             {
-                dt = font[1] + "/" + font[0] + "/" + font[2];
+                dt = parts[1] + "/" + parts[0] + "/" + parts[2];
                 return dt;
             }
 
@@ -960,7 +960,7 @@ namespace Record
             DataSet ds = new DataSet();
             SqlDataAdapter dadp;
             DataRow dtr;
-            System.Data.OleDb.OleDbDataAdapter dadp11;
+            System.Data.OleDb.OleDbDataAdapter dadpOleDb;
             AutoCompleteStringCollection col ;
             int j;
 
@@ -975,8 +975,8 @@ namespace Record
                     else
                         strSear = "Select " + DisplayMember + " , " + ValueMember + " From " + TableName + " order by " + ValueMember;
 
-                    dadp11 = new System.Data.OleDb.OleDbDataAdapter(strSear, conOleDb);
-                    dadp11.Fill(ds);
+                    dadpOleDb = new System.Data.OleDb.OleDbDataAdapter(strSear, conOleDb);
+                    dadpOleDb.Fill(ds);
                     dtr = ds.Tables[0].NewRow();
                     if (ValueMember.ToString() == "")
                     {
@@ -1075,9 +1075,9 @@ namespace Record
         {
             if (dmy == "")
                 return dmy;
-            string[] font = dmy.Split('/');
+            string[] parts = dmy.Split('/');
             string mdy;
-            mdy = font[1] + "/" + font[0] + "/" + font[2];
+            mdy = parts[1] + "/" + parts[0] + "/" + parts[2];
             return mdy;
         }
         public string EncryptString(string strString, bool decrypt)
