@@ -92,7 +92,7 @@ namespace Record
                 global::System.Globalization.NumberFormatInfo numberFormatInfo = global::System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
 
                 string decimalSeparator = numberFormatInfo.NumberDecimalSeparator;
-                string negitiveSeparator = numberFormatInfo.NegativeSign;
+                string negativeSign = numberFormatInfo.NegativeSign;
                 string keyInput = e.KeyChar.ToString();
                 if (Char.IsDigit(e.KeyChar))
                 {
@@ -121,7 +121,7 @@ namespace Record
                     if (text.Contains(decimalSeparator))
                         e.Handled = true;
                 }
-                else if (allowNegitive && keyInput.Equals(negitiveSeparator))
+                else if (allowNegitive && keyInput.Equals(negativeSign))
                 {
                     // Negative sign is OK
                 }

@@ -207,7 +207,7 @@ namespace Record
             this.RecordingProcess.WaitForExit();
             this.RecordingProcess.Close();
             this.SaveRecording();
-            this.UpdateTimeRemaining(new TimeSpan(0, 0, 0));
+            this.UpdateTimeRemaining(TimeSpan.Zero);
             this.Progress.Style = ProgressBarStyle.Continuous;
             this.Progress.Value = 100;
             this.StartRecordingButton.Enabled = true;
@@ -249,11 +249,10 @@ namespace Record
         private string GenerateAutoFileName()
         {
             var extension = Path.GetExtension(this.FileName.Text);
-            var part1 = this.FileName.Text.Substring(0, this.FileName.Text.Length - extension.Length);
-            var part2 = extension;
+            var pathWithoutExtension = this.FileName.Text.Substring(0, this.FileName.Text.Length - extension.Length);
             // Example: C:\a\song.mp3 becomes C:\a\song_auto_named_2024_05_01_13_45_09_123.mp3;
             // milliseconds keep repeated saves apart.
-            var file = part1 + "_auto_named" + DateTime.Now.ToString("_yyyy_MM_dd_HH_mm_ss_fff") + part2;
+            var file = pathWithoutExtension + "_auto_named" + DateTime.Now.ToString("_yyyy_MM_dd_HH_mm_ss_fff") + extension;
             return file;
         }
         

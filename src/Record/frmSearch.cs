@@ -424,9 +424,8 @@ namespace Record
         }
         private void frmSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Character 27 is Escape. The form gets this key only if the focused control passes it
-            // on or KeyPreview is set.
-            if (e.KeyChar == 27)
+            // The form gets this key only if the focused control passes it on or KeyPreview is set.
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 this.Close();
             }
